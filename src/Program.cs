@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Management;
+
+namespace CreateTCPIPPrinterPort
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            if (args.Length == 2)
+            {
+                // args[0] is passed on as the port name and args[1] as the host address, whatever
+                // the local names say.
+                string hostAddress = args[0];
+                string printerName = args[1];
+                install_printer(hostAddress, printerName);
+            }
+            else
+            {
+                Trace.WriteLine("Usage : PortName Ipaddress");
+                Console.WriteLine("Usage : PortName Ipaddress");
+            }
+        }
+        private static void install_printer(string portName, string IPport)
+        {
+            try
+            {
+                ManagementClass managementClass = new ManagementClass("Win32_TCPIPPrinterPort");
+                ManagementObject managementObject = managementClass.CreateInstance();
+
+                managementObject["Name"] = portName;
+                managementObject["HostAddress"] = IPport;
+                managementObject["PortNumber"] = 9100;
+                // Protocol 1 selects raw printing, which matches PortNumber 9100.
+                managementObject["Protocol"] = 1;
+                managementObject["SNMPCommunity"] = "public";
+                managementObject["SNMPEnabled"] = true;
+                managementObject["SNMPDevIndex"] = 1;
+                managementObject["Queue"] = "BINARY_P1";
+                PutOptions putOptions = new PutOptions();
+                // UpdateOrCreate overwrites an existing port with the same Name instead of
+                // failing, so rerunning the tool reapplies these settings.
+                putOptions.Type = PutType.UpdateOrCreate;
+                Console.Write(managementObject.Put(putOptions));
+                Trace.WriteLine(managementObject.Put(putOptions));
+            }
+            catch (Exception ex)
+            {
+                // WMI and COM failures end here, so the tool reports them without rethrowing.
+                Trace.WriteLine(ex.Message);
+                Console.Write(ex.Message);
+            }
+        }
+    }
+}
