@@ -11,11 +11,7 @@ namespace CreateTCPIPPrinterPort
         {
             if (args.Length == 2)
             {
-                // args[0] is passed on as the port name and args[1] as the host address, whatever
-                // the local names say.
-                string hostAddress = args[0];
-                string printerName = args[1];
-                install_printer(hostAddress, printerName);
+                install_printer(args[0], args[1]);
             }
             else
             {
