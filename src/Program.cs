@@ -11,7 +11,7 @@ namespace CreateTCPIPPrinterPort
         {
             if (args.Length == 2)
             {
-                install_printer(args[0], args[1]);
+                InstallPrinterPort(args[0], args[1]);
             }
             else
             {
@@ -19,7 +19,7 @@ namespace CreateTCPIPPrinterPort
                 Console.WriteLine("Usage : PortName Ipaddress");
             }
         }
-        private static void install_printer(string portName, string IPport)
+        private static void InstallPrinterPort(string portName, string ipAddress)
         {
             try
             {
@@ -27,7 +27,7 @@ namespace CreateTCPIPPrinterPort
                 ManagementObject managementObject = managementClass.CreateInstance();
 
                 managementObject["Name"] = portName;
-                managementObject["HostAddress"] = IPport;
+                managementObject["HostAddress"] = ipAddress;
                 managementObject["PortNumber"] = 9100;
                 // Protocol 1 selects raw printing, which matches PortNumber 9100.
                 managementObject["Protocol"] = 1;
